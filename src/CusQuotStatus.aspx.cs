@@ -1,0 +1,19 @@
+using System;
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using Peduncle.BusinessLayer;
+
+/// <summary>
+/// Page for quotation status; the load handler does no work on any request.
+/// </summary>
+public class Product_CusQuotStatus : System.Web.UI.Page
+{
+    protected void Page_Load(object sender, EventArgs e)
+    {
+
+    }
+}
