@@ -96,8 +96,8 @@ public class Product_CusCUD : System.Web.UI.Page
         Con_indust = drpIndustry.SelectedItem.Text;
     }
     /// <summary>
-    /// int.Parse throws on an empty or non-numeric mobile or zip value, and nothing here catches
-    /// it.
+    /// long.Parse and int.Parse throw on an empty or non-numeric mobile or zip value, and nothing
+    /// here catches it.
     /// </summary>
     protected void btnSubmit_Click(object sender, EventArgs e)
     {
@@ -114,7 +114,7 @@ public class Product_CusCUD : System.Web.UI.Page
         // called last, after every field is set.
         cont.Client_id = cont.getId();
 
-        cont.Clientcontact = int.Parse(txtMobileC.Text);
+        cont.Clientcontact = long.Parse(txtMobileC.Text);
         cont.Firstname = txtFirstname.Text;
         cont.Industry = Con_indust;
         cont.Lastname = txtLastname.Text;

@@ -203,6 +203,12 @@ public class Product_CusRep : System.Web.UI.Page
 
     protected void btnsubmit_Click(object sender, EventArgs e)
     {
+        cont = new Contacts();
+        if (optFilter.SelectedItem.Value.Equals("indust"))
+            cont.Industry = drpPopulate.SelectedValue;
+        else
+            cont.Location = drpPopulate.SelectedValue;
+        cont.LoadFilter(gridResult);
 
     }
    

@@ -33,10 +33,13 @@ public class Product_CustomerDsp : System.Web.UI.Page
 
         QueryString obj1 = new QueryString();
 
-        // The DELETE branch only reads the cell and takes no other action.
+        // DELETE removes the contact whose id is in column 0 and binds the list again.
         if (e.CommandName == "DELETE")
         {
             string temp1 = e.Item.Cells[0].Text;
+            contact.Client_id = int.Parse(temp1);
+            contact.Delete();
+            contact.LoadContact(DgCust);
         }
 
         // EDIT scrambles column 1's text as the whole query value, with no "name=" key.
