@@ -27,6 +27,9 @@ public class PagesTest
 
     private static string Scramble(string text) => new Encryption.QueryString().Scramble(text);
 
+    /// <summary>Opens Process.aspx for a customer as QUOTE does, through the scrambled query.</summary>
+    private static Task<Page> OpenQuotation(string customer) => Open("Process.aspx?query=" + Scramble("&name=" + customer));
+
     private static object Scalar(string sql, params object[] values)
     {
         using var con = new NpgsqlConnection("Host=localhost;Username=peduncle;Password=peduncle;Database=peduncle");
@@ -97,7 +100,7 @@ public class PagesTest
     private static async Task<(Page Page, string Product)> CreateQuotation()
     {
         string product = await AddProduct();
-        Page page = await Open("Process.aspx?query=" + Scramble("&name=Acme <Sons>"));
+        Page page = await OpenQuotation("Acme <Sons>");
         string productId = Regex.Match(page.Html, $"value=\"(\\d+)\">{product}<").Groups[1].Value;
         return (await Post(page, "drpProduct=" + productId, "btnCreate=Create"), product);
     }
@@ -107,7 +110,7 @@ public class PagesTest
     {
         foreach (string page in new[] { "Default", "CusIndus", "CusCUD", "CustomerDsp", "CusRep", "CusQuotStatus", "CusSchedule" })
             Assert.Contains("</html>", (await Open(page + ".aspx")).Html);
-        Assert.Equal("Acme", Text(await Open("Process.aspx?query=" + Scramble("&name=Acme")), "lblTo"));
+        Assert.Equal("Acme", Text(await OpenQuotation("Acme"), "lblTo"));
         Assert.Contains("@renc", (await Open("HoPdf.aspx?query=" + Scramble("&rer=1&rto=Acme"))).Html);
     }
 
@@ -115,7 +118,7 @@ public class PagesTest
     public async Task CreatedProductIsOfferedForQuotation()
     {
         string product = await AddProduct();
-        Assert.Contains($">{product}</option>", (await Open("Process.aspx?query=" + Scramble("&name=Acme"))).Html);
+        Assert.Contains($">{product}</option>", (await OpenQuotation("Acme")).Html);
     }
 
     [Fact]
@@ -217,7 +220,7 @@ public class PagesTest
         Assert.EndsWith("CustomerDsp.aspx", response.Headers.Location.OriginalString);
 
         string early = Unique("Early");
-        await Post(await Open("Process.aspx?query=" + Scramble("&name=Acme")), "txtdesc=" + early, "txtquantity=1", "txtprice=5", "txtsubmit=Add");
+        await Post(await OpenQuotation("Acme"), "txtdesc=" + early, "txtquantity=1", "txtprice=5", "txtsubmit=Add");
         Assert.Equal(0L, Scalar("select count(*) from dummybill where descr = $1", early));
 
         (Page page, string product) = await CreateQuotation();
