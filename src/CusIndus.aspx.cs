@@ -10,7 +10,8 @@ using System.Web.UI.HtmlControls;
 using Peduncle.BusinessLayer;
 
 /// <summary>
-/// Page for adding an industry. The next serial number is shown in a label and posted back.
+/// Page for adding an industry. The next serial number is shown in a label and fetched again on
+/// submit.
 /// </summary>
 public class Product_CusIndus : System.Web.UI.Page
 {
@@ -40,9 +41,8 @@ public class Product_CusIndus : System.Web.UI.Page
         Thread.Sleep(2000);
         indus = new Industry();
         indus.IndusName = txtIndus.Text;
-        // The id is read back from the label, not fetched again, so two users who opened the page
-        // together submit the same id.
-        indus.Id = int.Parse(txtSno.Text);
+        // The id is fetched again, as the label may be stale when two users opened the page together.
+        indus.Id = indus.getId();
         indus.Add();
         // The redirect reloads the page with a fresh serial number and an empty text box.
         Response.Redirect("CusIndus.aspx");

@@ -70,13 +70,13 @@ public class Product_CusRep : System.Web.UI.Page
     {
         int numcolumns = 0;
         int numrows = 0;
-        DataTable dt = null;
 
+        // The data source is not kept across postbacks, so generated columns are counted and named
+        // from the grid's header row.
         if (gvReport.AutoGenerateColumns)
         {
-            dt = gvReport.DataSource as DataTable;
-            numcolumns = dt.Columns.Count;
-            numrows = dt.Rows.Count;
+            numcolumns = gvReport.HeaderRow.Cells.Count;
+            numrows = gvReport.Rows.Count;
         }
         else
         {
@@ -139,14 +139,14 @@ public class Product_CusRep : System.Web.UI.Page
         cellspace.Border = iTextSharp.text.Rectangle.NO_BORDER;
         cellspace.Colspan = numcolumns;
         pdfTable.AddCell(cellspace);
-        // Header text comes from DataTable column names or from the GridView column HeaderText,
+        // Header text comes from the header row's cells or from the GridView column HeaderText,
         // matching how numcolumns was counted.
         for (int k = 0; k < numcolumns; k++)
         {
 
             iTextSharp.text.Phrase phrase2 = null;
             if (gvReport.AutoGenerateColumns)
-                phrase2 = new iTextSharp.text.Phrase(dt.Columns[k].ColumnName, iTextSharp.text.FontFactory.GetFont("Arial", headerTextSize, iTextSharp.text.Font.BOLD));
+                phrase2 = new iTextSharp.text.Phrase(gvReport.HeaderRow.Cells[k].Text, iTextSharp.text.FontFactory.GetFont("Arial", headerTextSize, iTextSharp.text.Font.BOLD));
             else
                 phrase2 = new iTextSharp.text.Phrase(gvReport.Columns[k].HeaderText, iTextSharp.text.FontFactory.GetFont("Arial", headerTextSize, iTextSharp.text.Font.BOLD));
             pdfTable.AddCell(phrase2);

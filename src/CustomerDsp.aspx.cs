@@ -9,8 +9,8 @@ using Peduncle.BusinessLayer;
 using Encryption;
 
 /// <summary>
-/// Customer grid. The contacts are rebound on every load, postbacks included, before the item
-/// command runs.
+/// Customer grid. The contacts are bound on the first load; a postback keeps the clicked rows from
+/// view state, so the item command acts on the row that was shown.
 /// </summary>
 public class Product_CustomerDsp : System.Web.UI.Page
 {
@@ -22,7 +22,8 @@ public class Product_CustomerDsp : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         contact = new Contacts();
-        contact.LoadContact(DgCust);
+        if (!IsPostBack)
+            contact.LoadContact(DgCust);
     }
 
 

@@ -6,6 +6,7 @@
     <asp:Button ID="btnCreatePrd" runat="server" Text="Create product" />
     <asp:Button ID="btnUpdatePrd" runat="server" Text="Update product" />
     <asp:Button ID="btnNext" runat="server" Text="Next" OnClick="btnNext_Click" />
+    <asp:Label ID="lbl" runat="server" EnableViewState="false" />
     <asp:Panel ID="pnlCreatePrd" runat="server">
         Name <asp:TextBox ID="txtProductName" runat="server" />
         Description <asp:TextBox ID="txtProductDesc" runat="server" />

@@ -31,6 +31,7 @@ public class Product_Default : System.Web.UI.Page
     protected Button btnCancelUpdate;
     protected Table Table1;
     protected Panel pnlUpdatePrd;
+    protected Label lbl;
 
     protected void Page_Load(object sender, EventArgs e)
     {
@@ -41,7 +42,7 @@ public class Product_Default : System.Web.UI.Page
     /// </summary>
     protected void btnUpdate_Click(object sender, EventArgs e)
     {
-        // Any failure during the update is swallowed, so the user gets no error message.
+        // Any failure during the update is shown to the user in lbl.
         try
         {
             Product = new PrdCreate();
@@ -52,6 +53,7 @@ public class Product_Default : System.Web.UI.Page
         }
         catch (Exception ex)
         {
+            lbl.Text = "The product was not updated: " + ex.Message;
         }
     }
     protected void btnSubmit_Click(object sender, EventArgs e)
@@ -68,11 +70,12 @@ public class Product_Default : System.Web.UI.Page
         }
         catch (Exception ex1)
         {
+            lbl.Text = "The product was not created: " + ex1.Message;
         }
     }
     /// <summary>
     /// Adds a quotation dated today with status INPROGRESS, formatted as e.g. "05-Mar-2024". Errors
-    /// are swallowed.
+    /// are shown in lbl.
     /// </summary>
     protected void btnNext_Click(object sender, EventArgs e)
     {
@@ -90,6 +93,7 @@ public class Product_Default : System.Web.UI.Page
         }
         catch (Exception exc)
         {
+            lbl.Text = "The quotation was not added: " + exc.Message;
         }
 
     }

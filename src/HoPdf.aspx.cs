@@ -58,6 +58,8 @@ public class Product_HoPdf : System.Web.UI.Page
 
        
         rptViewer.ReportSource = customerReport;
+        // The report is closed and released once the page has been rendered.
+        Unload += delegate { customerReport.Close(); customerReport.Dispose(); };
     
     
     }

@@ -22,6 +22,7 @@
         Price <asp:TextBox ID="txtprice" runat="server" />
         <asp:Button ID="txtsubmit" runat="server" Text="Add" OnClick="txtsubmit_Click" />
         <asp:Button ID="txtcanel" runat="server" Text="Close" />
+        <asp:Label ID="lbl" runat="server" EnableViewState="false" />
         <asp:GridView ID="grdBill" runat="server" />
     </asp:Panel>
     <ajax:ModalPopupExtender ID="PrdPrice" runat="server" TargetControlID="btnPrice" PopupControlID="pnlGridCD" CancelControlID="txtcanel" />

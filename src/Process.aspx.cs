@@ -93,8 +93,8 @@ public class Product_Process : System.Web.UI.Page
         
     }
     /// <summary>
-    /// Bill lines need lblRef from btnCreate first; otherwise int.Parse throws and the error goes
-    /// only to the console.
+    /// Bill lines need lblRef from btnCreate first; otherwise int.Parse throws and the error is
+    /// shown in lbl.
     /// </summary>
     protected void txtsubmit_Click(object sender, EventArgs e)
     {
@@ -116,7 +116,7 @@ public class Product_Process : System.Web.UI.Page
         }
         catch (Exception ec)
         {
-            Console.WriteLine(ec.Message);
+            lbl.Text = "The line was not added: " + ec.Message;
         }
         
     }

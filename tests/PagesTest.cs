@@ -149,6 +149,13 @@ public class PagesTest
         Assert.Equal(industry, Scalar("select indus_name from industry where id = $1", number));
         Assert.Contains($">{industry}</option>", (await ChooseCategory("manufac")).Html);
         Assert.Contains($">{industry}</option>", (await Post(await Open("CusRep.aspx"), "optFilter=indust")).Html);
+
+        // Two users who opened the page together get different ids.
+        Page first = await Open("CusIndus.aspx"), second = await Open("CusIndus.aspx");
+        string one = Unique("Steel"), two = Unique("Steel");
+        await Post(first, "txtIndus=" + one, "btnSubmit=Submit");
+        await Post(second, "txtIndus=" + two, "btnSubmit=Submit");
+        Assert.NotEqual(Scalar("select id from industry where indus_name = $1", one), Scalar("select id from industry where indus_name = $1", two));
     }
 
     [Fact]
@@ -195,8 +202,13 @@ public class PagesTest
     [Fact]
     public async Task QuoteOpensTheQuotationForTheCompany()
     {
-        string company = await AddContact(await AddIndustry(), "Riverside");
-        Page page = await Command(await Open("CustomerDsp.aspx"), company, "Quote");
+        string industry = await AddIndustry();
+        string other = await AddContact(industry, "Riverside");
+        string company = await AddContact(industry, "Riverside");
+        Page list = await Open("CustomerDsp.aspx");
+        // A row above is deleted in another tab before Quote is clicked here.
+        await Command(await Open("CustomerDsp.aspx"), other, "Delete");
+        Page page = await Command(list, company, "Quote");
         Assert.Contains("Process.aspx", page.Url);
         Assert.Equal(company, Text(page, "lblTo"));
     }
@@ -220,7 +232,8 @@ public class PagesTest
         Assert.EndsWith("CustomerDsp.aspx", response.Headers.Location.OriginalString);
 
         string early = Unique("Early");
-        await Post(await OpenQuotation("Acme"), "txtdesc=" + early, "txtquantity=1", "txtprice=5", "txtsubmit=Add");
+        Page refused = await Post(await OpenQuotation("Acme"), "txtdesc=" + early, "txtquantity=1", "txtprice=5", "txtsubmit=Add");
+        Assert.StartsWith("The line was not added", Text(refused, "lbl"));
         Assert.Equal(0L, Scalar("select count(*) from dummybill where descr = $1", early));
 
         (Page page, string product) = await CreateQuotation();

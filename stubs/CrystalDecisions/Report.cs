@@ -1,5 +1,6 @@
 // Stand-in for Crystal Reports (no registry serves it): the report document keeps its parameters
 // and rows, and the viewer renders them as plain HTML tables instead of a designed report.
+using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Web;
@@ -8,7 +9,7 @@ using CrystalDecisions.CrystalReports.Engine;
 
 namespace CrystalDecisions.CrystalReports.Engine
 {
-    public class ReportDocument
+    public class ReportDocument : IDisposable
     {
         public string FileName { get; private set; }
         public DataTable Data { get; private set; }
@@ -27,6 +28,19 @@ namespace CrystalDecisions.CrystalReports.Engine
         public void SetParameterValue(string name, object value)
         {
             Parameters[name] = value;
+        }
+
+        /// <summary>Releases the loaded report with its rows and parameters.</summary>
+        public void Close()
+        {
+            FileName = null;
+            Data = null;
+            Parameters.Clear();
+        }
+
+        public void Dispose()
+        {
+            Close();
         }
     }
 }
