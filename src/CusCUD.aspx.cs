@@ -71,10 +71,10 @@ public class Product_CusCUD : System.Web.UI.Page
         // unreadable "query" value is swallowed so the blank form still opens.
         try
         {
-            Encryption.QueryString obj = new Encryption.QueryString();
-            System.Collections.Specialized.NameValueCollection MyBillParam = obj.DescrambleQueryString(Request.QueryString["query"]);
+            Encryption.QueryString queryString = new Encryption.QueryString();
+            System.Collections.Specialized.NameValueCollection MyBillParam = queryString.DescrambleQueryString(Request.QueryString["query"]);
         }
-        catch (Exception ste)
+        catch (Exception ex)
         {
 
            

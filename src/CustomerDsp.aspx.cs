@@ -32,13 +32,13 @@ public class Product_CustomerDsp : System.Web.UI.Page
     protected void DgCust_ItemCommand(object source, DataGridCommandEventArgs e)
     {
 
-        QueryString obj1 = new QueryString();
+        QueryString queryString = new QueryString();
 
         // DELETE removes the contact whose id is in column 0 and binds the list again.
         if (e.CommandName == "DELETE")
         {
-            string temp1 = e.Item.Cells[0].Text;
-            contact.Client_id = int.Parse(temp1);
+            string clientId = e.Item.Cells[0].Text;
+            contact.Client_id = int.Parse(clientId);
             contact.Delete();
             contact.LoadContact(DgCust);
         }
@@ -46,21 +46,21 @@ public class Product_CustomerDsp : System.Web.UI.Page
         // EDIT scrambles column 1's text as the whole query value, with no "name=" key.
         if (e.CommandName == "EDIT")
         {
-            string temp2 = e.Item.Cells[1].Text;
-            string a = obj1.Scramble(temp2);
+            string company = e.Item.Cells[1].Text;
+            string query = queryString.Scramble(company);
 
-            Response.Redirect("CusCUD.aspx?query=" + a);
+            Response.Redirect("CusCUD.aspx?query=" + query);
         }
 
         // QUOTE sends "&name=<column 1>" scrambled, which Process.aspx reads back as
         // MyBillParam["name"].
         if (e.CommandName == "QUOTE")
         {
-            string temp3 = e.Item.Cells[1].Text;
-            string temp4 = "&name=" +temp3;
+            string company = e.Item.Cells[1].Text;
+            string pairs = "&name=" +company;
 
-            string name = obj1.Scramble(temp4);
-            Response.Redirect("Process.aspx?query=" + name);
+            string query = queryString.Scramble(pairs);
+            Response.Redirect("Process.aspx?query=" + query);
         }
     }
    

@@ -68,9 +68,9 @@ public class Product_Default : System.Web.UI.Page
             Product.Add();
             
         }
-        catch (Exception ex1)
+        catch (Exception ex)
         {
-            lbl.Text = "The product was not created: " + ex1.Message;
+            lbl.Text = "The product was not created: " + ex.Message;
         }
     }
     /// <summary>
@@ -91,9 +91,9 @@ public class Product_Default : System.Web.UI.Page
             //Insert
             Quotation.Add();
         }
-        catch (Exception exc)
+        catch (Exception ex)
         {
-            lbl.Text = "The quotation was not added: " + exc.Message;
+            lbl.Text = "The quotation was not added: " + ex.Message;
         }
 
     }

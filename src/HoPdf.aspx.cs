@@ -18,20 +18,20 @@ public class Product_HoPdf : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         
-        DummyBill obj = new DummyBill();
+        DummyBill bill = new DummyBill();
         CrystalDecisions.CrystalReports.Engine.ReportDocument customerReport;
         customerReport = new CrystalDecisions.CrystalReports.Engine.ReportDocument();
 
         //Loading the report as whole
         customerReport.Load(Server.MapPath("Report.rpt"));
         // The bill lines are bound before the parameters are set.
-        obj.Loadbill(customerReport);
+        bill.Loadbill(customerReport);
 
 
-        Encryption.QueryString obj1 = new Encryption.QueryString();
+        Encryption.QueryString queryString = new Encryption.QueryString();
         // Expects "rer" (the quotation ref) from Process.aspx. A missing "query" value gives no
         // guard here.
-        System.Collections.Specialized.NameValueCollection MyBillParam = obj1.DescrambleQueryString(Request.QueryString["query"]);
+        System.Collections.Specialized.NameValueCollection MyBillParam = queryString.DescrambleQueryString(Request.QueryString["query"]);
 
         //Quotation ref - MyBillParam["rer"]
         //To - MyBillParam["rto"]

@@ -55,8 +55,8 @@ public class Product_Process : System.Web.UI.Page
             Quotation = new PrdQuot();
             Quotation.getProductId(drpProduct);
 
-            Encryption.QueryString obj1 = new Encryption.QueryString();
-            System.Collections.Specialized.NameValueCollection MyBillParam = obj1.DescrambleQueryString(Request.QueryString["query"]);
+            Encryption.QueryString queryString = new Encryption.QueryString();
+            System.Collections.Specialized.NameValueCollection MyBillParam = queryString.DescrambleQueryString(Request.QueryString["query"]);
             // The name is HTML-encoded for display and decoded again when it is passed on to the
             // report.
             lblTo.Text = HttpUtility.HtmlEncode(MyBillParam["name"]);
@@ -114,9 +114,9 @@ public class Product_Process : System.Web.UI.Page
             TempBill.Loadbill(grdBill);
 
         }
-        catch (Exception ec)
+        catch (Exception ex)
         {
-            lbl.Text = "The line was not added: " + ec.Message;
+            lbl.Text = "The line was not added: " + ex.Message;
         }
         
     }
@@ -129,14 +129,14 @@ public class Product_Process : System.Web.UI.Page
     protected void btnPrdTOC_Click(object sender, EventArgs e)
     {
         string quotref = lblRef.Text;
-        string productof = HttpUtility.HtmlDecode(lblTo.Text);
+        string customer = HttpUtility.HtmlDecode(lblTo.Text);
 
-        Encryption.QueryString obj = new Encryption.QueryString();
+        Encryption.QueryString queryString = new Encryption.QueryString();
 
         // Keys "rer" and "rto" must match what HoPdf.aspx reads.
-        string temp3 = "&rer=" + quotref + "&rto=" + productof;
-        string name = obj.Scramble(temp3);
-        Response.Redirect("HoPdf.aspx?query="+name);
+        string pairs = "&rer=" + quotref + "&rto=" + customer;
+        string query = queryString.Scramble(pairs);
+        Response.Redirect("HoPdf.aspx?query="+query);
 
     }
 
