@@ -84,8 +84,7 @@ public class Product_Default : System.Web.UI.Page
         try
         {
             Quotation = new PrdQuot();
-            DateTime dt = DateTime.Now.Date;
-            Quotation.Quot_dt = dt.ToString("dd-MMM-yyyy");
+            Quotation.Quot_dt = DateTime.Now.Date.ToString("dd-MMM-yyyy");
             //Default status for button [IN PROGRESS]
             Quotation.Quot_status = QuotStatus.INPROGRESS.ToString();
             //Insert

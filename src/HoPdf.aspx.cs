@@ -71,14 +71,12 @@ public class Product_HoPdf : System.Web.UI.Page
     {
         get
         {
-            System.Web.UI.StateBag asViewState = null;
             if (PreviousPage != null)
             {
-                object o = (object)PreviousPage;
-                System.Reflection.MethodInfo mi = o.GetType().GetMethod("ReturnViewState");
-                return (System.Web.UI.StateBag)mi.Invoke(o, null);
+                System.Reflection.MethodInfo mi = PreviousPage.GetType().GetMethod("ReturnViewState");
+                return (System.Web.UI.StateBag)mi.Invoke(PreviousPage, null);
             }
-            return asViewState;
+            return null;
         }
     }
 }

@@ -79,9 +79,8 @@ public class Product_Process : System.Web.UI.Page
         //Insert
         int id = Quotation.getId();
         Quotation.Quot_id = id;
-        Quotation.Product_id = int.Parse(drpProduct.SelectedItem.Value.ToString());
-        DateTime dt= DateTime.Now.Date;
-        Quotation.Quot_dt = dt.ToString("dd-MMM-yyyy");
+        Quotation.Product_id = int.Parse(drpProduct.SelectedItem.Value);
+        Quotation.Quot_dt = DateTime.Now.Date.ToString("dd-MMM-yyyy");
         //Default status for button [IN PROGRESS]
         Quotation.Quot_status = QuotStatus.INPROGRESS.ToString();
         Quotation.Quot_remark = QuotStatus.RaiseBill.ToString();
